@@ -1,0 +1,17 @@
+/*
+ * Emits a burst from the attached particle emitter on start and another burst every frame.
+ */
+using UnityEngine;
+
+public class ParticleOneTimeEmit : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		particleEmitter.Emit ();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		particleEmitter.Emit ();
+	}
+}
