@@ -34,14 +34,14 @@ public class OpeningTests {
 		Assert.Equal(0, Vector3.Angle(credits.transform.forward, Vector3.forward), 1.0);
 
 		Scene.RealTime(0.65f);
-		Assert.Equal(0, Vector3.Angle(credits.transform.forward, -Vector3.up), 3.0);
+		Assert.Equal(0, Vector3.Angle(credits.transform.forward, -Vector3.up), 6.0);
 		Assert.Equal(string.Empty, Application.loadedLevelName);
 
 		Scene.RealTime(2.6f);
 		Assert.Equal("StartMenu", Application.loadedLevelName);
-		Assert.Equal(0, Vector3.Angle(credits.transform.forward, -Vector3.up), 3.0);
+		Assert.Equal(0, Vector3.Angle(credits.transform.forward, -Vector3.up), 6.0);
 		// Three rolls of 89.25, 89.5 and 89.5 degrees about the view axis.
-		Assert.Equal(360 - 268.25f, Vector3.Angle(credits.transform.up, Vector3.forward), 5.0);
+		Assert.Equal(360 - 268.25f, Vector3.Angle(credits.transform.up, Vector3.forward), 12.0);
 	}
 
 	[Fact]

@@ -139,7 +139,7 @@ namespace UnityEngine {
 			current.Clear(); down.Clear(); up.Clear();
 			current.UnionWith(held);
 			current.UnionWith(pressed);
-			foreach (string input in current) if (!wasHeld.Contains(input)) down.Add(input);
+			foreach (string input in current) if (!wasHeld.Contains(input) || pressed.Contains(input)) down.Add(input);
 			foreach (string input in wasHeld) if (!current.Contains(input)) up.Add(input);
 			wasHeld.Clear();
 			wasHeld.UnionWith(current);
