@@ -35,7 +35,9 @@ static class Scene {
 		player.AddComponent<Renderer>();
 		player.AddComponent<CharacterController>();
 		Make("Health").AddComponent<HealthGUI>();
-		return player.AddComponent<MainCharacterController>();
+		MainCharacterController controller = player.AddComponent<MainCharacterController>();
+		controller.clips = new AudioClip[0];
+		return controller;
 	}
 
 	public static bool Drew(string text) { return Engine.drawn.Any(d => d.text == text); }
