@@ -25,11 +25,12 @@ namespace UnityEngine {
 			}
 		}
 
-		internal bool Overlaps(Collider other) {
+		internal bool Overlaps(Collider other) { return Overlaps(min, max, other); }
+		internal static bool Overlaps(Vector3 lo, Vector3 hi, Collider other) {
 			const float slack = 1e-4f;
-			Vector3 a0 = min, a1 = max, b0 = other.min, b1 = other.max;
+			Vector3 otherLo = other.min, otherHi = other.max;
 			for (int i = 0; i < 3; i++)
-				if (a0[i] >= b1[i] - slack || a1[i] <= b0[i] + slack) return false;
+				if (lo[i] >= otherHi[i] - slack || hi[i] <= otherLo[i] + slack) return false;
 			return true;
 		}
 	}
@@ -65,19 +66,25 @@ namespace UnityEngine {
 			isGrounded = false;
 			List<Collider> struck = new List<Collider>();
 			foreach (int axis in new int[] { 1, 0, 2 }) {
-				if (motion[axis] == 0) continue;
-				List<Collider> before = Physics.Touching(this);
-				Vector3 p = transform.position;
-				p[axis] += motion[axis];
-				transform.position = p;
-				foreach (Collider other in Physics.Touching(this)) {
-					if (before.Contains(other) || !Overlaps(other)) continue;
-					p = transform.position;
-					p[axis] -= motion[axis] > 0 ? max[axis] - other.min[axis] : min[axis] - other.max[axis];
-					transform.position = p;
-					if (axis == 1 && motion.y < 0) isGrounded = true;
-					if (!struck.Contains(other)) struck.Add(other);
+				float step = motion[axis];
+				if (step == 0) continue;
+				List<Collider> before = Physics.Touching(this, min, max);
+				Vector3 lo = min, hi = max;
+				if (step > 0) hi[axis] += step; else lo[axis] += step;
+				Collider blocker = null;
+				foreach (Collider other in Physics.Touching(this, lo, hi)) {
+					float room = step > 0 ? other.min[axis] - max[axis] : other.max[axis] - min[axis];
+					if (!before.Contains(other) && Math.Abs(room) < Math.Abs(step)) {
+						step = room;
+						blocker = other;
+					}
 				}
+				Vector3 p = transform.position;
+				p[axis] += step;
+				transform.position = p;
+				if (blocker == null) continue;
+				if (axis == 1 && motion.y < 0) isGrounded = true;
+				if (!struck.Contains(blocker)) struck.Add(blocker);
 			}
 			foreach (Collider other in struck)
 				gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = other.gameObject, collider = other, controller = this });
@@ -162,12 +169,12 @@ namespace UnityEngine {
 			return found;
 		}
 
-		// The solid colliders of other objects that the collider overlaps, passing over ignored pairs.
-		internal static List<Collider> Touching(Collider mover) {
+		// The solid colliders of other objects in the mover's way within the box, passing over ignored pairs.
+		internal static List<Collider> Touching(Collider mover, Vector3 lo, Vector3 hi) {
 			List<Collider> found = new List<Collider>();
 			foreach (Collider c in Colliders())
 				if (c.gameObject != mover.gameObject && !c.isTrigger
-					&& !ignored.Contains(new KeyValuePair<Collider, Collider>(mover, c)) && mover.Overlaps(c))
+					&& !ignored.Contains(new KeyValuePair<Collider, Collider>(mover, c)) && Collider.Overlaps(lo, hi, c))
 					found.Add(c);
 			return found;
 		}
