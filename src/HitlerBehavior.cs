@@ -112,7 +112,7 @@ public class HitlerBehavior : MonoBehaviour {
 					transform.Rotate(0, -angle2 + rotateVelocity, 0);
 				}
 			}
-			transform.Translate(speed* transform.forward);
+			transform.Translate(speed* Vector3.forward);
 			float dist = Vector3.Distance(playerPos.position, transform.position);
 			if(dist <= 100 && bombFreq == 0) {
 				DropBomb();

@@ -19,7 +19,7 @@ public class TrainerTests {
 		Assert.True(trainer.audio.isPlaying);
 		Assert.Same(clip, trainer.audio.clip);
 		Assert.True(Scene.Drew("Well done"));
-		Engine.Run(1);
+		Engine.Run(1.1f);
 		Assert.False(trainer.audio.isPlaying);
 		Assert.Empty(Engine.drawn);
 

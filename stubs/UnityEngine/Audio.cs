@@ -13,7 +13,8 @@ namespace UnityEngine {
 		bool playing, paused;
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1;
+		float loudness = 1;
+		public float volume { get { return loudness; } set { loudness = System.Math.Max(0, System.Math.Min(1, value)); } }
 		public float time;
 		public float dopplerLevel = 1;
 		public float maxDistance = 500;

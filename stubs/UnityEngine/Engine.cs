@@ -29,6 +29,7 @@ namespace UnityEngine {
 		static readonly HashSet<string> held = new HashSet<string>(), wasHeld = new HashSet<string>(), pressed = new HashSet<string>();
 		static readonly HashSet<string> down = new HashSet<string>(), up = new HashSet<string>(), current = new HashSet<string>();
 		static string clicking, clicked;
+		static double clock;
 
 		// What OnGUI drew in the last frame, and every clip played with PlayOneShot or PlayClipAtPoint.
 		public static readonly List<Drawn> drawn = new List<Drawn>();
@@ -42,6 +43,7 @@ namespace UnityEngine {
 			clicking = clicked = null;
 			Physics.Clear();
 			Time.time = Time.deltaTime = 0;
+			clock = 0;
 			Time.timeScale = 1;
 			Application.loadedLevelName = string.Empty;
 			Screen.width = 1024;
@@ -69,7 +71,8 @@ namespace UnityEngine {
 		// One frame of dt seconds, in Unity's order.
 		public static void Frame(float dt) {
 			Time.deltaTime = dt * Time.timeScale;
-			Time.time += Time.deltaTime;
+			clock += Time.deltaTime;
+			Time.time = (float)clock;
 			ReadInput();
 			clicked = clicking;
 			clicking = null;
@@ -83,7 +86,8 @@ namespace UnityEngine {
 			foreach (MonoBehaviour b in behaviours) Call(b, "Update", null);
 			foreach (KeyValuePair<MonoBehaviour, IEnumerator> routine in routines.ToArray()) {
 				float wake;
-				if (waking.TryGetValue(routine.Value, out wake) && Time.time < wake) continue;
+				// A wait that ends within float rounding of this frame's time ends in this frame.
+				if (waking.TryGetValue(routine.Value, out wake) && Time.time + 1e-5f < wake) continue;
 				routines.Remove(routine);
 				waking.Remove(routine.Value);
 				if (!routine.Key.isGone) Resume(routine.Key, routine.Value);
@@ -106,9 +110,9 @@ namespace UnityEngine {
 			doomed.Clear();
 		}
 
-		// Frames of dt seconds until the time has passed.
+		// As many frames of dt seconds as make up the time.
 		public static void Run(float seconds, float dt = 0.02f) {
-			for (float t = 0; t < seconds; t += dt) Frame(dt);
+			for (int frames = (int)Math.Round(seconds / dt); frames > 0; frames--) Frame(dt);
 		}
 
 		internal static List<GameObject> Scene() { return objects.FindAll(go => !go.gone); }
