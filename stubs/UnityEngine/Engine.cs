@@ -98,6 +98,7 @@ namespace UnityEngine {
 			foreach (MonoBehaviour b in behaviours) Call(b, "OnGUI", null);
 			clicked = null;
 
+			// Sound goes on in real time, whatever the time scale; particles follow the game's time.
 			foreach (GameObject go in Scene()) {
 				foreach (AudioSource source in go.transform.GetComponentsInChildren<AudioSource>()) source.Advance(dt);
 				foreach (ParticleEmitter emitter in go.transform.GetComponentsInChildren<ParticleEmitter>()) emitter.Advance(Time.deltaTime);

@@ -87,7 +87,7 @@ namespace UnityEngine {
 				if (!struck.Contains(blocker)) struck.Add(blocker);
 			}
 			foreach (Collider other in struck)
-				gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = other.gameObject, collider = other, controller = this });
+				gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { gameObject = other.gameObject });
 		}
 	}
 
@@ -105,13 +105,10 @@ namespace UnityEngine {
 
 	public class Collision {
 		public GameObject gameObject { get; internal set; }
-		public Collider collider { get; internal set; }
 	}
 
 	public class ControllerColliderHit {
 		public GameObject gameObject { get; internal set; }
-		public Collider collider { get; internal set; }
-		public CharacterController controller { get; internal set; }
 	}
 
 	public static class Physics {
@@ -203,8 +200,8 @@ namespace UnityEngine {
 					a.gameObject.SendMessage("OnTriggerEnter", b);
 					b.gameObject.SendMessage("OnTriggerEnter", a);
 				} else if (a.rigidbody != null || b.rigidbody != null) {
-					a.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
-					b.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
+					a.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = b.gameObject });
+					b.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = a.gameObject });
 				}
 			}
 		}

@@ -103,9 +103,8 @@ namespace UnityEngine {
 	public class Texture : Object {
 	}
 
+	// A blank placeholder: there is no art here.
 	public class Texture2D : Texture {
-		public int width { get; private set; }
-		public int height { get; private set; }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 }
