@@ -72,6 +72,9 @@ public class BossTests {
 		Assert.Equal(HitlerBehavior.State.PHASETWO, hitler.state);
 		Assert.Equal(Color.red, body.material.color);
 		Assert.True(Scene.Drew("Halfway there"));
+		Assert.Null(Object.FindObjectOfType(typeof(BombBehavior)));
+		Engine.Run(4.1f);
+		Assert.NotNull(Object.FindObjectOfType(typeof(BombBehavior)));
 		Fire(1, 100, boss);
 		Assert.Equal(0.5, Bar(), 0.002);
 		float z = boss.transform.position.z;

@@ -29,15 +29,15 @@ public class OpeningTests {
 	public void CreditsWaitPitchDownThenRollThreeTimesAndLoadTheStartMenu() {
 		creditsCameraManager credits = Scene.Make("Camera").AddComponent<creditsCameraManager>();
 		credits.waitTime = 0.2f;
-		credits.speedMultiplier = 180;
+		credits.speedMultiplier = 90;
 		Scene.RealTime(0.15f);
 		Assert.Equal(0, Vector3.Angle(credits.transform.forward, Vector3.forward), 1.0);
 
-		Scene.RealTime(0.65f);
+		Scene.RealTime(1.15f);
 		Assert.Equal(0, Vector3.Angle(credits.transform.forward, -Vector3.up), 6.0);
 		Assert.Equal(string.Empty, Application.loadedLevelName);
 
-		Scene.RealTime(2.6f);
+		Scene.RealTime(4.2f);
 		Assert.Equal("StartMenu", Application.loadedLevelName);
 		Assert.Equal(0, Vector3.Angle(credits.transform.forward, -Vector3.up), 6.0);
 		// Three rolls of 89.25, 89.5 and 89.5 degrees about the view axis.
