@@ -1,6 +1,6 @@
 /*
  * Launches a pong ball once in a random direction. On every collision it plays a sound at the main
- * camera, and it destroys itself when it touches either goal.
+ * camera, and when it touches either goal it scores for the other player and destroys itself.
  */
 using UnityEngine;
 
@@ -58,13 +58,13 @@ public class BallBehavior : MonoBehaviour {
 		else if(collision.gameObject.tag=="Goal1") {
 			audio.clip = goal;
 			AudioSource.PlayClipAtPoint(goal, Camera.main.transform.position);
-			// Nothing in this method changes the score; a goal only plays a sound and removes the
-			// ball.
+			Camera.main.GetComponent<GameStateManager>().addPoint(2);
 			Destroy(this.gameObject);
 		}
 		else if(collision.gameObject.tag=="Goal2") {
 			audio.clip = goal;
 			AudioSource.PlayClipAtPoint(goal, Camera.main.transform.position);
+			Camera.main.GetComponent<GameStateManager>().addPoint(1);
 			Destroy(this.gameObject);
 		}
 		else {

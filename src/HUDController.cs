@@ -31,7 +31,7 @@ public class HUDController : MonoBehaviour {
 		// The healthbar foreground
 		if(((float)health.health/(float)health.maxHealth) > .5) {
 			GUI.DrawTexture(new Rect(100, 25, barSize.x * health.health/health.maxHealth, barSize.y), healthBar);
-		} else if(((float)health.health/(float)health.maxHealth) > .2){
+		} else if(((float)health.health/(float)health.maxHealth) > .2f){
 			GUI.DrawTexture(new Rect(100, 25, barSize.x * health.health/health.maxHealth, barSize.y), midHealthBar);
 		} else {
 			GUI.DrawTexture(new Rect(100, 25, barSize.x * health.health/health.maxHealth, barSize.y), lowHealthBar);

@@ -1,5 +1,5 @@
 /*
- * Emits a burst from the attached particle emitter on start and another burst every frame.
+ * Emits one burst from the attached particle emitter on start.
  */
 using UnityEngine;
 
@@ -12,6 +12,5 @@ public class ParticleOneTimeEmit : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		particleEmitter.Emit ();
 	}
 }

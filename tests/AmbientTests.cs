@@ -23,13 +23,13 @@ public class AmbientTests {
 	}
 
 	[Fact]
-	public void TheEmitterEmitsAtStartAndEveryFrame() {
+	public void TheEmitterEmitsOneBurstAtStartAndNoMore() {
 		ParticleEmitter sparks = Scene.Make("Sparks").AddComponent<ParticleEmitter>();
 		sparks.emit = false;
 		sparks.gameObject.AddComponent<ParticleOneTimeEmit>();
 		Engine.Frame(0.02f);
-		Assert.Equal(2, sparks.particles.Length);
-		Engine.Frame(0.02f);
-		Assert.Equal(3, sparks.particles.Length);
+		Assert.Single(sparks.particles);
+		Engine.Run(0.2f);
+		Assert.Single(sparks.particles);
 	}
 }

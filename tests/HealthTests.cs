@@ -35,7 +35,7 @@ public class HealthTests {
 		hud.midHealthBar = new Texture2D(1, 1);
 		hud.lowHealthBar = new Texture2D(1, 1);
 		health.maxHealth = 10;
-		int[] healths = { 10, 6, 5, 3, 1 };
+		int[] healths = { 10, 6, 5, 3, 2 };
 		Texture2D[] bars = { hud.healthBar, hud.healthBar, hud.midHealthBar, hud.midHealthBar, hud.lowHealthBar };
 		for (int i = 0; i < healths.Length; i++) {
 			health.health = healths[i];

@@ -38,7 +38,7 @@ public class PongTests {
 	}
 
 	[Fact]
-	public void ReturnServesABallThatSoundsOnPaddlesAndWallsAndIsGoneInAGoal() {
+	public void ReturnServesABallThatSoundsOnPaddlesAndWallsAndScoresForTheOtherPlayerInAGoal() {
 		Assert.Null(GameObject.FindWithTag("Ball"));
 		GameObject ball = Serve();
 		Assert.Equal(20, Vector3.Distance(ball.transform.rigidbody.velocity, Vector3.zero), 0.001);
@@ -51,10 +51,22 @@ public class PongTests {
 		Engine.Run(0.2f);
 		Assert.True(Scene.Heard(wallHit));
 		Assert.False(Scene.Heard(goal));
-		Ahead(ball, "Goal2");
+		Assert.True(Scene.Drew("0 - 0"));
+		Ahead(ball, "Goal1");
 		Engine.Run(0.2f);
 		Assert.True(Scene.Heard(goal));
 		Assert.True(ball == null);
+		Assert.True(Scene.Drew("1 - 0"));
+
+		ball = Serve();
+		// Clear of the first ball's boxes.
+		ball.transform.position = new Vector3(0, 100, 0);
+		Ahead(ball, "Goal2");
+		Engine.Run(0.2f);
+		Assert.True(ball == null);
+		Assert.True(Scene.Drew("1 - 1"));
+		Assert.Equal(1, game.getScore(1));
+		Assert.Equal(1, game.getScore(2));
 	}
 
 	[Fact]
@@ -104,13 +116,6 @@ public class PongTests {
 	public void PPausesEscapeLeavesAndTheScoreIsDrawnAtTheTop() {
 		Engine.Frame(0.02f);
 		Assert.True(Scene.Drew("0 - 0"));
-		game.addPoint(2);
-		game.addPoint(2);
-		game.addPoint(1);
-		Engine.Frame(0.02f);
-		Assert.True(Scene.Drew("2 - 1"));
-		Assert.Equal(2, game.getScore(2));
-		Assert.Equal(1, game.getScore(1));
 		Assert.Equal(-1, game.getScore(3));
 
 		Engine.Press("p");
