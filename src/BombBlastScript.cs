@@ -3,10 +3,11 @@ using UnityEngine;
 public class BombBlastScript : MonoBehaviour {
 
 	// texture of fire
-	public Texture2D fire = Resources.Load ("Enemies/Images/fire0006.jpeg") as Texture2D;
+	public Texture2D fire;
 
 	void Start () 
 	{
+		fire = Resources.Load ("Enemies/Images/fire0006") as Texture2D;
 		collider.isTrigger = true;
 		gameObject.renderer.material.color = Color.black;
 	}

@@ -134,6 +134,12 @@ public class BoxedEnemyBehavior : MonoBehaviour {
 		// Finding the angle between the player and the enemy
 		float angle = Vector3.Angle ((enemyPos.forward), playerDir);
 
+		// No fall builds up while standing on the ground
+		if(controller.isGrounded)
+		{
+			falling = 0;
+		}
+
 		// Making decisions based on the enemy state
 		if(state == State.OBLIVIOUS)
 		{	
@@ -467,7 +473,7 @@ public class BoxedEnemyBehavior : MonoBehaviour {
 		Vector3 playerDirection = Vector3.Normalize (playerPos.position - enemyPos.position);
 		float distance = Vector3.Distance (playerPos.position, enemyPos.position);
 		bool isHit = Physics.Raycast (enemyPos.position, playerDirection, out hit, distance);
-		return hit.collider.tag != "Player";
+		return isHit && hit.collider.tag != "Player";
 	}
 
 	bool TakeAShot()
@@ -490,7 +496,7 @@ public class BoxedEnemyBehavior : MonoBehaviour {
 		float distance = Vector3.Distance (targetPos, enemyPos.position);
 		if (Physics.Raycast (enemyPos.position, shotDir, out hit, distance)) 
 		{
-			lineRenderer.SetPosition(1, hit.transform.position);
+			lineRenderer.SetPosition(1, hit.point);
 			lineRenderer.enabled = true;
 
 			// Checking if the shot hit the player

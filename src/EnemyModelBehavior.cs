@@ -72,6 +72,11 @@ public class EnemyModelBehavior : MonoBehaviour {
 		Vector3 playerDir = Vector3.Normalize(playerPos.position - enemyPos.position);
 		float playerAngle = Vector3.Angle(enemyPos.forward, playerDir);
 		
+		// no fall builds up while standing on the ground
+		if (controller.isGrounded){
+			falling = 0;
+		}
+		
 		// Get the Enemy ready for enemy Behavior
 		if (state == State.OBLIVIOUS){
 			// See if the player is close enough and in vision
@@ -120,11 +125,11 @@ public class EnemyModelBehavior : MonoBehaviour {
 		else if (state == State.CAUTIOUS){
 			// look towards the last place the Enemy saw the player
 			Vector3 pointPos = new Vector3(distPos.x,transform.position.y,distPos.z);
-			playerDir = Vector3.Normalize(pointPos - enemyPos.position);
+			Vector3 pointDir = Vector3.Normalize(pointPos - enemyPos.position);
 			transform.LookAt(pointPos);
 			
 			
-			Vector3 newMove = new Vector3(playerDir.x, 0.0f, playerDir.z);
+			Vector3 newMove = new Vector3(pointDir.x, 0.0f, pointDir.z);
 			newMove *= cautiousSpeed;
 			falling -= gravity*Time.deltaTime;
 			newMove.y = falling; 
@@ -253,7 +258,7 @@ public class EnemyModelBehavior : MonoBehaviour {
 		Vector3 playerDir = Vector3.Normalize(playerPos.position - enemyPos.position);
 		float dist = Vector3.Distance(playerPos.position, enemyPos.position);
 		Physics.Raycast(enemyPos.position, playerDir, out hit, dist);
-		return hit.collider.tag != "Player";
+		return hit.collider != null && hit.collider.tag != "Player";
 	}
 	
 	public enum State {

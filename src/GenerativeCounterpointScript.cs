@@ -306,7 +306,7 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 							}
 						} else if(cp_notes[i-1] == 7 || cp_notes[i-1] == 8) {
 							cp_notes[i] = 9;
-						} else if(cf_notes[i-1] == 9) {
+						} else if(cp_notes[i-1] == 9) {
 							cp_notes[i] = cp_notes[i-1]-octave;
 						}
 					} else if(cp_notes[i-2] == cp_notes[i-1]+1) {
@@ -328,7 +328,7 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 							}
 						} else if(cp_notes[i-1] == 2 || cp_notes[i-1] == 1) {
 							cp_notes[i] = 0;
-						} else if(cf_notes[i-1] == 0) {
+						} else if(cp_notes[i-1] == 0) {
 							cp_notes[i] = cp_notes[i-1]+octave;
 						}
 					} else if(cp_notes[i-2] == cp_notes[i-1]-2) {
@@ -351,9 +351,9 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 						} else if(cp_notes[i-1] == 0) {
 							cp_notes[i] = 1;
 						}
-					} else if(cp_notes[i-2] == cp_notes[i-1]-3 || cp_notes[i-2] == cp_notes[i-1]-4 || cp_notes[i-1] == cp_notes[i-1]-5) {
+					} else if(cp_notes[i-2] == cp_notes[i-1]-3 || cp_notes[i-2] == cp_notes[i-1]-4 || cp_notes[i-2] == cp_notes[i-1]-5) {
 						cp_notes[i] = cp_notes[i-1] - 1;
-					} else if(cp_notes[i-2] == cp_notes[i-1]+3 || cp_notes[i-2] == cp_notes[i-1]+4 || cp_notes[i-1] == cp_notes[i-1]+5) {
+					} else if(cp_notes[i-2] == cp_notes[i-1]+3 || cp_notes[i-2] == cp_notes[i-1]+4 || cp_notes[i-2] == cp_notes[i-1]+5) {
 						cp_notes[i] = cp_notes[i-1] + 1;
 					}
 				}

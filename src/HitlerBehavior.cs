@@ -175,7 +175,7 @@ public class HitlerBehavior : MonoBehaviour {
 				
 				// player two firing (reset phase two damage)
 				if(health > 50 && state == State.PHASEONE) {
-					health += .1f;
+					health = Mathf.Min(health + .1f, maxHealth);
 				}
 				
 			} else if (other.renderer.material.color == Color.blue) {

@@ -64,8 +64,8 @@ public class MainModelController : MonoBehaviour {
 			moveDirection *= crouchingSpeed;
 		}
 		
-		if(controller.isGrounded && Input.GetButton("Jump")) {
-			falling = jumpSpeed;
+		if(controller.isGrounded) {
+			falling = Input.GetButton("Jump") ? jumpSpeed : 0;
 		}
 		falling -= gravity * Time.deltaTime;
 		moveDirection.y = falling;

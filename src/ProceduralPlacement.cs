@@ -84,7 +84,7 @@ public class ProceduralPlacement : MonoBehaviour {
 			flag = true;		
 			for(int iter = 0; iter < 15 && flag; iter++) {
 				flag = false;
-				randy = Random.Range(0,13) % 12;
+				randy = Random.Range(0,12) % 12;
 				for (j = 0; j < 5; j++) {
 					if (posArray[j] == randy) {
 						flag = true;

@@ -13,11 +13,11 @@ public class SecurityCameraRotate : MonoBehaviour {
 		} else if (!right && count > -45) {
 			transform.Rotate(0, -rotateSpeed, 0);
 			count -= rotateSpeed;
-		} else if (count == 45) {
+		} else if (count >= 45) {
 			right = false; 
 			transform.Rotate(0, -rotateSpeed, 0);
 			count -= rotateSpeed;
-		} else if (count == -45) {
+		} else if (count <= -45) {
 			right = true;
 			transform.Rotate(0, rotateSpeed, 0);
 			count += rotateSpeed;

@@ -61,7 +61,7 @@ public class TADController : MonoBehaviour {
 			redOn = true;
 			audio.Play();
 		}
-		if(Input.GetMouseButtonUp(0)&&!pausemenu.isPaused)
+		if(Input.GetMouseButtonUp(0))
 		{
 			redOn = false;
 			audio.Stop();
@@ -71,7 +71,7 @@ public class TADController : MonoBehaviour {
 			blueOn = true;
 			audio.Play();
 		}
-		if(Input.GetMouseButtonUp(1)&&!pausemenu.isPaused)
+		if(Input.GetMouseButtonUp(1))
 		{
 			blueOn = false;
 			audio.Stop();

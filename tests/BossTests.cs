@@ -64,10 +64,10 @@ public class BossTests {
 		Assert.Equal(Color.blue, body.material.color);
 
 		Fire(0, 100, boss);
-		Assert.Equal(1.1, Bar(), 0.001);
+		Assert.Equal(1, Bar(), 0.001);
 		Fire(1, 200, boss);
-		Assert.Equal(0.9, Bar(), 0.001);
-		Fire(1, 401, boss);
+		Assert.Equal(0.8, Bar(), 0.001);
+		Fire(1, 301, boss);
 		Engine.Frame(0.02f);
 		Assert.Equal(HitlerBehavior.State.PHASETWO, hitler.state);
 		Assert.Equal(Color.red, body.material.color);

@@ -96,6 +96,9 @@ public class GuardTests {
 		Engine.Run(0.5f);
 		Assert.Equal(x + 2.5f, guard.transform.position.x, 0.3);
 		Assert.Equal(40, guard.transform.position.z, 0.01);
+		// On its way it sees the player close by, away from that spot.
+		Place(guard.transform.position + new Vector3(8, 0, 3));
+		Assert.Equal(EnemyBehavior.State.ALERT, guard.state);
 	}
 
 	[Fact]
@@ -157,7 +160,7 @@ public class GuardTests {
 	}
 
 	[Fact]
-	public void TheModelGuardSeesThePlayerAndShrinksUnderRedBeamsAndGrowsUnderBlue() {
+	public void TheModelGuardSeesThePlayerNearItsCautiousSpotAndShrinksUnderRedBeamsAndGrowsUnderBlue() {
 		GameObject model = Scene.Make("Model");
 		model.transform.position = new Vector3(0, 1, 40);
 		model.AddComponent<AudioSource>();
@@ -168,7 +171,9 @@ public class GuardTests {
 		guard.patrolPoints = new Vector3[] { new Vector3(20, 1, 40) };
 		guard.HeyYou = heyYou;
 		Engine.Frame(0.02f);
-		Place(new Vector3(8, 1, 40));
+		Place(new Vector3(15, 1, 40));
+		Assert.Equal(EnemyModelBehavior.State.CAUTIOUS, guard.state);
+		Place(model.transform.position + new Vector3(8, 0, 3));
 		Assert.Equal(EnemyModelBehavior.State.ALERT, guard.state);
 		Assert.Same(heyYou, guard.audio.clip);
 

@@ -5,15 +5,18 @@ using Xunit;
 public class MusicTests {
 	readonly GenerativeCounterpointScript music;
 
-	public MusicTests() {
+	public MusicTests() { music = Music(); }
+
+	static GenerativeCounterpointScript Music() {
 		Engine.Reset();
 		GameObject player = Scene.Make("Music");
 		player.AddComponent<AudioSource>();
-		music = player.AddComponent<GenerativeCounterpointScript>();
+		GenerativeCounterpointScript music = player.AddComponent<GenerativeCounterpointScript>();
 		for (int i = 0; i < 10; i++) {
 			if (i < 6) music.cf_clips[i] = Scene.Clip("cf" + i);
 			music.cp_clips[i] = Scene.Clip("cp" + i);
 		}
+		return music;
 	}
 
 	int Note(int heard) { return int.Parse(Engine.heard[heard].clip.name.Substring(2)); }
@@ -54,6 +57,18 @@ public class MusicTests {
 			Assert.All(lower, note => Assert.InRange(note, 0, 5));
 			for (int bar = 0; bar < 15; bar++) Assert.NotEqual(lower[bar], lower[bar + 1]);
 			Assert.All(Enumerable.Range(0, 16), bar => Assert.InRange(Note(pass + 3 * bar + 1) + Note(pass + 3 * bar + 2), 0, 18));
+		}
+	}
+
+	[Fact]
+	public void AnUpperLineThatLeapsOutOfRangeAfterAStepKeepsPlaying() {
+		// With the first seed the first pass's upper line falls below 0 after a falling step; with
+		// the second it rises above 9 after a rising step, late in the line.
+		foreach (int seed in new int[] { 26279, 78902 }) {
+			Random.seed = seed;
+			Music();
+			Engine.Frame(0.02f);
+			Assert.Equal(2, Engine.heard.Count);
 		}
 	}
 }

@@ -33,6 +33,10 @@ public class PlayerTests {
 		Engine.Press("Crouch");
 		Engine.Frame(0.02f);
 		Assert.Equal(new Vector3(1, 1, 1), player.transform.localScale);
+		// Off a ledge it falls from rest, however long it stood.
+		player.transform.position = new Vector3(600, 1, 0);
+		Engine.Run(0.1f);
+		Assert.True(player.transform.position.y > 0.8f);
 	}
 
 	[Fact]
@@ -65,6 +69,9 @@ public class PlayerTests {
 		Engine.SetAxis("Vertical", 1);
 		Engine.Run(0.5f);
 		Assert.Equal(5, model.transform.position.z, 0.3);
+		model.transform.position = new Vector3(600, 1, 0);
+		Engine.Run(0.1f);
+		Assert.True(model.transform.position.y > 0.8f);
 		Assert.True(model.transform.animation.isPlaying);
 		Assert.Equal(WrapMode.Loop, model.transform.animation.wrapMode);
 	}

@@ -70,8 +70,12 @@ public class SecurityTests {
 	[Fact]
 	public void ASecurityCameraSweeps45DegreesEachWay() {
 		SecurityCameraRotate camera = Scene.Make("Camera").AddComponent<SecurityCameraRotate>();
+		// A speed that doesn't add up to 45 exactly turns back all the same.
+		SecurityCameraRotate uneven = Scene.Make("Camera").AddComponent<SecurityCameraRotate>();
+		uneven.rotateSpeed = 0.3f;
 		for (int i = 0; i < 180; i++) Engine.Frame(0.02f);
 		Assert.Equal(45, camera.transform.eulerAngles.y, 0.01);
+		Assert.Equal(36.6, uneven.transform.eulerAngles.y, 0.1);
 		for (int i = 0; i < 360; i++) Engine.Frame(0.02f);
 		Assert.Equal(315, camera.transform.eulerAngles.y, 0.01);
 		for (int i = 0; i < 180; i++) Engine.Frame(0.02f);

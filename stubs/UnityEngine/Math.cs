@@ -159,6 +159,7 @@ namespace UnityEngine {
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
+		public static float Min(float a, float b) { return Math.Min(a, b); }
 	}
 
 	public static class Random {
