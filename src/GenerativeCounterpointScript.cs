@@ -197,7 +197,7 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 			}
 		}
 		//checkValues (Canon Checker)
-		checkValues(0,5,cf_notes,16);
+		checkValues(0,5,cf_notes,num_bars);
 	}
 	//-------------------------------------------------------------------------------
 	void fillCounterpoint() 
@@ -403,7 +403,7 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 			}
 		}
 		//checkValues (Counterpoint-Counter Canon-Canon 2 All Different Checker)
-		checkValues(0,9,cp_notes,32);
+		checkValues(0,9,cp_notes,num_bars*2);
 	}
 	/*---------------------------------------------------------------------------------
 	Function to double check generated notes are 'on track'
