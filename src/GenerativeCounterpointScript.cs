@@ -75,8 +75,8 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 		// 1 gives 4.
 		int i = 1;
 		int choice = 0;
-		int octave = 0;
-		int octaveDirection = 0;
+		int leap = 0;
+		int stepDirection = 0;
 
 		//Sets first, second to last, and last notes (works in every case)
 		cf_notes[0] = 0;
@@ -87,13 +87,13 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 		
 		for(; i < num_bars-2; i++) //Always start at 1
 		{
-			// Integer Random.Range excludes its upper bound, so choice and octaveDirection are 0
-			// or 1 and octave is 2 or 3.
+			// Integer Random.Range excludes its upper bound, so choice and stepDirection are 0
+			// or 1 and leap is 2 or 3.
 			choice = Random.Range(0,2);
 			
 			//Allows for more variety
-			octave = Random.Range(2,4);
-			octaveDirection = Random.Range(0,2);
+			leap = Random.Range(2,4);
+			stepDirection = Random.Range(0,2);
 			
 			/*
 			0 = C (1st note being played)
@@ -128,30 +128,30 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 			} else if(choice == 1) {
 				if(cf_notes[i-1] == 0) {
 					// From 0 the line leaps up to 2 or 3; from 5 it leaps down to 3 or 2.
-					cf_notes[i] = cf_notes[i-1]+octave;
+					cf_notes[i] = cf_notes[i-1]+leap;
 				} else if(cf_notes[i-1] == 5) {
-					cf_notes[i] = cf_notes[i-1]-octave;
+					cf_notes[i] = cf_notes[i-1]-leap;
 				} else if (i >= 2)
 				{
 					if(cf_notes[i-2] == cf_notes[i-1]-1) {
 						if(cf_notes[i-1] == 1) {
-							cf_notes[i] = cf_notes[i-1] + octave;
+							cf_notes[i] = cf_notes[i-1] + leap;
 						} else if(cf_notes[i-1] == 2 || cf_notes[i-1] == 3 || cf_notes[i-1] == 4) {
 							cf_notes[i] = 4;
 						} else if(cf_notes[i-1] == 5) {
-							cf_notes[i] = cf_notes[i-1] - octave;
+							cf_notes[i] = cf_notes[i-1] - leap;
 						}
 					} else if(cf_notes[i-2] == cf_notes[i-1]+1) {
 						if(cf_notes[i-1] >= 3) {
-							cf_notes[i] = cf_notes[i-1] - octave;
+							cf_notes[i] = cf_notes[i-1] - leap;
 						} else if(cf_notes[i-1] == 2 || cf_notes[i-1] == 1) {
 							cf_notes[i] = 0;
 						} else if(cf_notes[i-1] == 0) {
-							cf_notes[i] = cf_notes[i-1] + octave;
+							cf_notes[i] = cf_notes[i-1] + leap;
 						}
 					} else if(cf_notes[i-2] == cf_notes[i-1]-2) {
 						if(cf_notes[i-1] >= 2 && cf_notes[i-1] <= 4) {
-							if(octaveDirection == 0) {
+							if(stepDirection == 0) {
 								cf_notes[i] = cf_notes[i-1] - 1;
 							} else {
 								cf_notes[i] = cf_notes[i-1] + 1;
@@ -161,7 +161,7 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 						}
 					} else if(cf_notes[i-2] == cf_notes[i-1]+2) {
 						if(cf_notes[i-1] == 1 || cf_notes[i-1] == 2) {
-							if(octaveDirection == 0) {
+							if(stepDirection == 0) {
 								cf_notes[i] = cf_notes[i-1] - 1;
 							} else {
 								cf_notes[i] = cf_notes[i-1] + 1;
@@ -217,7 +217,7 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 		int choice = 0;
 		int choice2 = 0;
 		int choice3 = 0;
-		int octave = 0;
+		int leap = 0;
 		
 		/* 0=D, 1=E, 2=F, 3=G, 4=A, 5=B, 6=C^, 7=D^, 8=E^, 9=F^ */
 		choice = Random.Range (0,2);
@@ -232,8 +232,8 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 		//-------------------------------------------------------------------------------
 		
 		for(; i < num_bars*2 ; i++) {
-			// octave is 2 to 5 here, a wider leap than the lower line's 2 or 3.
-			octave = Random.Range(2,6);
+			// leap is 2 to 5 here, wider than the lower line's 2 or 3.
+			leap = Random.Range(2,6);
 			choice2 = Random.Range (0,2);
 			
 			if(choice2 == 0) {
@@ -271,65 +271,65 @@ public class GenerativeCounterpointScript : MonoBehaviour {
 				------------------------------------------------------------------------------*/
 			} else if(choice2 == 1) {
 				if(cp_notes[i-1] == 0) {
-					cp_notes[i] = cp_notes[i-1]+octave;
+					cp_notes[i] = cp_notes[i-1]+leap;
 				} else if(cp_notes[i-1] == 9) {
-					cp_notes[i] = cp_notes[i-1]-octave;
+					cp_notes[i] = cp_notes[i-1]-leap;
 				} else if(i == 1) {
 					if(cp_notes[i-1] == 2) {
-						cp_notes[i] = cp_notes[i-1]+octave;
+						cp_notes[i] = cp_notes[i-1]+leap;
 					} else {
 						choice3 = Random.Range(0,2);
 						if(choice3 == 0) {
-							cp_notes[i] = cp_notes[i-1] + octave; 
+							cp_notes[i] = cp_notes[i-1] + leap; 
 						} else {
-							cp_notes[i] = cp_notes[i-1] - octave;
+							cp_notes[i] = cp_notes[i-1] - leap;
 						}
 					}
 				} else if(i >= 2) {
 					if(cp_notes[i-2] == cp_notes[i-1]-1) {
-						// After a rising step the line leaps up by octave but is capped at 9. From
+						// After a rising step the line rises by leap but is capped at 9. From
 						// 5, a leap of 5 becomes 9; from 6, a leap of 4 or 5 becomes 9; from 7 or
 						// 8 the note goes straight to 9.
 						if(cp_notes[i-1] <= 4) {
-							cp_notes[i] = cp_notes[i-1]+octave;
+							cp_notes[i] = cp_notes[i-1]+leap;
 						} else if(cp_notes[i-1] == 5) {
-							if(octave < 5) {
-								cp_notes[i] = cp_notes[i-1]+octave;
+							if(leap < 5) {
+								cp_notes[i] = cp_notes[i-1]+leap;
 							} else {
 								cp_notes[i] = 9;
 							}
 						} else if(cp_notes[i-1] == 6) {
-							if(octave < 4) {
-								cp_notes[i] = cp_notes[i-1]+octave;
+							if(leap < 4) {
+								cp_notes[i] = cp_notes[i-1]+leap;
 							} else {
 								cp_notes[i] = 9;
 							}
 						} else if(cp_notes[i-1] == 7 || cp_notes[i-1] == 8) {
 							cp_notes[i] = 9;
 						} else if(cp_notes[i-1] == 9) {
-							cp_notes[i] = cp_notes[i-1]-octave;
+							cp_notes[i] = cp_notes[i-1]-leap;
 						}
 					} else if(cp_notes[i-2] == cp_notes[i-1]+1) {
 						// After a falling step the mirror rule applies, with a floor of 0. For
 						// example, from 3 a leap of 4 or 5 becomes 0.
 						if(cp_notes[i-1] >= 5) {
-							cp_notes[i] = cp_notes[i-1]-octave;
+							cp_notes[i] = cp_notes[i-1]-leap;
 						} else if(cp_notes[i-1] == 4) {
-							if(octave < 5) {
-								cp_notes[i] = cp_notes[i-1]-octave;
+							if(leap < 5) {
+								cp_notes[i] = cp_notes[i-1]-leap;
 							} else {
 								cp_notes[i] = 0;
 							}
 						} else if(cp_notes[i-1] == 3) {
-							if(octave < 4) {
-								cp_notes[i] = cp_notes[i-1]-octave;
+							if(leap < 4) {
+								cp_notes[i] = cp_notes[i-1]-leap;
 							} else {
 								cp_notes[i] = 0;
 							}
 						} else if(cp_notes[i-1] == 2 || cp_notes[i-1] == 1) {
 							cp_notes[i] = 0;
 						} else if(cp_notes[i-1] == 0) {
-							cp_notes[i] = cp_notes[i-1]+octave;
+							cp_notes[i] = cp_notes[i-1]+leap;
 						}
 					} else if(cp_notes[i-2] == cp_notes[i-1]-2) {
 						if(cp_notes[i-1] < 9) {
