@@ -84,7 +84,7 @@ public class ProceduralPlacement : MonoBehaviour {
 			flag = true;		
 			for(int iter = 0; iter < 15 && flag; iter++) {
 				flag = false;
-				randy = Random.Range(0,12) % 12;
+				randy = Random.Range(0,NotePos.Length);
 				for (j = 0; j < 5; j++) {
 					if (posArray[j] == randy) {
 						flag = true;
@@ -112,7 +112,7 @@ public class ProceduralPlacement : MonoBehaviour {
 			flag = true;
 			for(int iter = 0; iter < 15 && flag; iter++) {
 				flag = false;
-				randy = Random.Range(0,21) % 22;
+				randy = Random.Range(0,CameraPos.Length);
 				for (j = 0; j < 10; j++) {
 					if (posArray[j] == randy) {
 						flag = true;
