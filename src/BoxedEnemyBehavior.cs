@@ -185,29 +185,28 @@ public class BoxedEnemyBehavior : MonoBehaviour {
 			// Move towards the random target point, if it is still oblivious
 			if(state == State.OBLIVIOUS)
 			{
-				playerDir = Vector3.Normalize (targetPoint - enemyPos.position);
-				float angleHelp = Vector3.Angle((transform.right), targetPoint - transform.position);
-				float angleToTurn = Vector3.Angle((-1)*transform.right, targetPoint - transform.position);
-				if(angleHelp < 90)
+				float angleToRight = Vector3.Angle((transform.right), targetPoint - transform.position);
+				float angleToLeft = Vector3.Angle((-1)*transform.right, targetPoint - transform.position);
+				if(angleToRight < 90)
 				{
-					if(angleHelp > turnSpeed)
+					if(angleToRight > turnSpeed)
 					{
 						transform.Rotate(0, (turnSpeed), 0);
 					}
 					else
 					{
-						transform.Rotate(0,(angleHelp-turnSpeed),0);
+						transform.Rotate(0,(angleToRight-turnSpeed),0);
 					}
 				}
 				else
 				{
-					if(angleToTurn > turnSpeed)
+					if(angleToLeft > turnSpeed)
 					{
 						transform.Rotate(0, -(turnSpeed), 0);
 					}
 					else
 					{
-						transform.Rotate(0,-(angleToTurn-turnSpeed), 0);
+						transform.Rotate(0,-(angleToLeft-turnSpeed), 0);
 					}
 				}
 
@@ -224,37 +223,37 @@ public class BoxedEnemyBehavior : MonoBehaviour {
 		{	
 			// Turn towards the last seen position of the player
 			Vector3 newPos = new Vector3(distPos.x,transform.position.y,distPos.z);
-			float angleHelp = Vector3.Angle((transform.right), newPos - transform.position);
-			float angleToTurn = Vector3.Angle((-1)*transform.right, newPos - transform.position);
-			if(angleHelp < 90)
+			float angleToRight = Vector3.Angle((transform.right), newPos - transform.position);
+			float angleToLeft = Vector3.Angle((-1)*transform.right, newPos - transform.position);
+			if(angleToRight < 90)
 			{
-				if(angleHelp > turnSpeed)
+				if(angleToRight > turnSpeed)
 				{
 					transform.Rotate(0, (turnSpeed), 0);
 				}
 				else
 				{
-					transform.Rotate(0,(angleHelp-turnSpeed),0);
+					transform.Rotate(0,(angleToRight-turnSpeed),0);
 				}
 			}
 			else
 			{
-				if(angleToTurn > turnSpeed)
+				if(angleToLeft > turnSpeed)
 				{
 					transform.Rotate(0, -(turnSpeed), 0);
 				}
 				else
 				{
-					transform.Rotate(0,-(angleToTurn-turnSpeed), 0);
+					transform.Rotate(0,-(angleToLeft-turnSpeed), 0);
 				}
 			}
 
 			// Turning and moving you enemy
-			Vector3 new2 = new Vector3(transform.forward.x, 0, transform.forward.z);
-			new2 = new2 * cautiousSpeed;
+			Vector3 newVel = new Vector3(transform.forward.x, 0, transform.forward.z);
+			newVel = newVel * cautiousSpeed;
 			falling -= gravity * Time.deltaTime;
-			new2.y = falling;
-			controller.Move(new2 * Time.deltaTime);
+			newVel.y = falling;
+			controller.Move(newVel * Time.deltaTime);
 
 			// Checking if the player is in alert criteria
 			if(Vector3.Distance(enemyPos.position, playerPos.position) < alertCriteria && angle < 45)
@@ -327,28 +326,28 @@ public class BoxedEnemyBehavior : MonoBehaviour {
 			}
 
 			// Turn towards player
-			float angleHelp = Vector3.Angle((transform.right), playerPos.position - transform.position);
-			float angleToTurn = Vector3.Angle((-1)*transform.right, playerPos.position - transform.position);
-			if(angleHelp < 90)
+			float angleToRight = Vector3.Angle((transform.right), playerPos.position - transform.position);
+			float angleToLeft = Vector3.Angle((-1)*transform.right, playerPos.position - transform.position);
+			if(angleToRight < 90)
 			{
-				if(angleHelp > turnSpeed)
+				if(angleToRight > turnSpeed)
 				{
 					transform.Rotate(0, (turnSpeed), 0);
 				}
 				else
 				{
-					transform.Rotate(0,(angleHelp-turnSpeed),0);
+					transform.Rotate(0,(angleToRight-turnSpeed),0);
 				}
 			}
 			else
 			{
-				if(angleToTurn > turnSpeed)
+				if(angleToLeft > turnSpeed)
 				{
 					transform.Rotate(0, -(turnSpeed), 0);
 				}
 				else
 				{
-					transform.Rotate(0,-(angleToTurn-turnSpeed), 0);
+					transform.Rotate(0,-(angleToLeft-turnSpeed), 0);
 				}
 			}
 			

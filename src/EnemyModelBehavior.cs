@@ -108,9 +108,9 @@ public class EnemyModelBehavior : MonoBehaviour {
 			// then, as long as we're oblivious, travel to the next point.
 			if (state == State.OBLIVIOUS){
 				Vector3 pointPos = patrolPoints[ counter % size];
-				playerDir = Vector3.Normalize(pointPos - enemyPos.position);
+				Vector3 pointDir = Vector3.Normalize(pointPos - enemyPos.position);
 				transform.LookAt(new Vector3(pointPos.x,transform.position.y,pointPos.z));
-				Vector3 newMove = new Vector3(playerDir.x, 0.0f, playerDir.z);
+				Vector3 newMove = new Vector3(pointDir.x, 0.0f, pointDir.z);
 				newMove *=  cautiousSpeed;
 				falling -= gravity*Time.deltaTime;
 				newMove.y = falling; 

@@ -61,19 +61,19 @@ public class HitlerBehavior : MonoBehaviour {
 	void Update() {
 		playerPos = GameObject.FindWithTag("Player").transform;
 		if(state == State.PHASEONE) {
-			float angle1 = Vector3.Angle(transform.right, playerPos.position - transform.position);
-			float angle2 = Vector3.Angle(-1*transform.right, playerPos.position - transform.position);
-			if(angle1 < 90) {
-				if(angle1 > rotateVelocity) {
+			float angleToRight = Vector3.Angle(transform.right, playerPos.position - transform.position);
+			float angleToLeft = Vector3.Angle(-1*transform.right, playerPos.position - transform.position);
+			if(angleToRight < 90) {
+				if(angleToRight > rotateVelocity) {
 					transform.Rotate(0, rotateVelocity, 0);
 				} else {
-					transform.Rotate(0, angle1 - rotateVelocity, 0);
+					transform.Rotate(0, angleToRight - rotateVelocity, 0);
 				}
 			} else {
-				if(angle2 > rotateVelocity) {
+				if(angleToLeft > rotateVelocity) {
 					transform.Rotate(0, -rotateVelocity, 0);
 				} else {
-					transform.Rotate(0, -angle2 + rotateVelocity, 0);
+					transform.Rotate(0, -angleToLeft + rotateVelocity, 0);
 				}
 			}
 			
@@ -97,19 +97,19 @@ public class HitlerBehavior : MonoBehaviour {
 				trainer.PlayClip(halfwayClip, halfwayText);
 			}
 		} else if(state == State.PHASETWO) {
-			float angle1 = Vector3.Angle(transform.right, playerPos.position - transform.position);
-			float angle2 = Vector3.Angle(-1*transform.right, playerPos.position - transform.position);
-			if(angle1 < 90) {
-				if(angle1 > rotateVelocity) {
+			float angleToRight = Vector3.Angle(transform.right, playerPos.position - transform.position);
+			float angleToLeft = Vector3.Angle(-1*transform.right, playerPos.position - transform.position);
+			if(angleToRight < 90) {
+				if(angleToRight > rotateVelocity) {
 					transform.Rotate(0, rotateVelocity, 0);
 				} else {
-					transform.Rotate(0, angle1 - rotateVelocity, 0);
+					transform.Rotate(0, angleToRight - rotateVelocity, 0);
 				}
 			} else {
-				if(angle2 > rotateVelocity) {
+				if(angleToLeft > rotateVelocity) {
 					transform.Rotate(0, -rotateVelocity, 0);
 				} else {
-					transform.Rotate(0, -angle2 + rotateVelocity, 0);
+					transform.Rotate(0, -angleToLeft + rotateVelocity, 0);
 				}
 			}
 			transform.Translate(speed* Vector3.forward);
