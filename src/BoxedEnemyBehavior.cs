@@ -38,7 +38,7 @@ public class BoxedEnemyBehavior : MonoBehaviour {
 	LineRenderer lineRenderer;
 	float falling;
 	float lastShot;
-	BoxCollider collider;
+	BoxCollider boxcollider;
 	bool lostSight;
 	float lostSightTime;
 	float life = 1.0f;
