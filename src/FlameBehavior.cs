@@ -16,7 +16,7 @@ public class FlameBehavior : MonoBehaviour {
 			healthGui.ApplyDamage();	
 		}
 	}
-	public void isDead(){
+	public void Die(){
 		Destroy(gameObject);
 	}
 

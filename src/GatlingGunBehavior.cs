@@ -77,7 +77,7 @@ public class GatlingGunBehavior : MonoBehaviour
 		return false;
 	}	
 	
-	public void isDead(){
+	public void Die(){
 		Destroy(gameObject);
 	}
 	

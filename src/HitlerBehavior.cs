@@ -124,13 +124,13 @@ public class HitlerBehavior : MonoBehaviour {
 				Destroy(gameObject.GetComponent<CharacterController>());
 				
 				FlameBehavior flameTop = (FlameBehavior)FindObjectOfType(typeof(FlameBehavior));
-				flameTop.isDead();
+				flameTop.Die();
 				
 				FlamethrowerBehavior flameBottom = (FlamethrowerBehavior)FindObjectOfType(typeof(FlamethrowerBehavior));
 				flameBottom.Drop();				
 				
 				GatlingGunBehavior gatlingTop = (GatlingGunBehavior)FindObjectOfType(typeof(GatlingGunBehavior));
-				gatlingTop.isDead();
+				gatlingTop.Die();
 				
 				GatlingBehavior gatlingBottom = (GatlingBehavior)FindObjectOfType(typeof(GatlingBehavior));
 				gatlingBottom.Drop();
