@@ -42,8 +42,7 @@ public class BombBehavior : MonoBehaviour {
 		// Don't do anything if the game is paused
 		if(isPaused == false)
 		{
-			Vector3 newPos = transform.position;
-			blastRadius.transform.position = newPos;
+			blastRadius.transform.position = transform.position;
 			
 			if (blastRadius.transform.localScale.x < 30 && timer <= 0) 
 			{

@@ -222,8 +222,7 @@ public class HitlerBehavior : MonoBehaviour {
 	void DropBomb() {
 		GameObject bomb = GameObject.CreatePrimitive(PrimitiveType.Sphere);
 		bomb.name = "bomb";
-		Vector3 v = -transform.forward;
-		bomb.transform.position = transform.position + 2*v;
+		bomb.transform.position = transform.position - 2*transform.forward;
 		bomb.transform.localScale = new Vector3(2, 2, 2);
 		bomb.AddComponent<BombBehavior>();
 		bomb.AddComponent<Rigidbody>();

@@ -26,17 +26,12 @@ public class LaserTrap : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 delta;
-		
 		// Sine (the computer uses radians not degrees) is used to make the laser go up and down
-		float rotate = (1+Mathf.Sin(Time.time * this.speed + this.timingOffset)) * (this.height )/2;
+		float offset = (1+Mathf.Sin(Time.time * this.speed + this.timingOffset)) * (this.height )/2;
 		// The offset runs from 0 to height, so the laser sweeps between its start and height above
 		// it. For example, height 3.2 gives 1.6 when the sine is 0. timingOffset shifts the phase
 		// in radians.
-		delta.x = 0;
-		delta.y = rotate;
-		delta.z = 0;
-		this.transform.position = this.originalPosition + delta;
+		this.transform.position = this.originalPosition + new Vector3(0, offset, 0);
 		
 		//Make a raycast(line beam) that raises the alert if it hits the player
 		if(Physics.Raycast(this.transform.position, this.transform.forward, out hit, laserWidth) && hit.collider.tag == "Player")
