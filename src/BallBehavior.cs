@@ -13,7 +13,7 @@ public class BallBehavior : MonoBehaviour {
 	public AudioClip goal;			// A player scores
 	
 	private float randX,randY,randZ;
-	private float randAngle,randAngleY,randAngleZ;
+	private float randAngleX,randAngleY,randAngleZ;
 	
 	// Use this for initialization
 	// When the ball is first generated, it picks a random direction (left or right of center), and angles itself
@@ -24,8 +24,8 @@ public class BallBehavior : MonoBehaviour {
 		
 		// Floor(Random.value/.5f) is 0 below 0.5 and 1 from 0.5 to just under 1, so each axis gets
 		// a flip of 0 or 180 degrees.
-		randX = Mathf.Floor(Random.value/.5f)*180;
 		randY = Mathf.Floor(Random.value/.5f)*180;
+		randX = Mathf.Floor(Random.value/.5f)*180;
 		randZ = Mathf.Floor(Random.value/.5f)*180;
 		
 		randDirection = Mathf.Floor(Random.value/.5f);//Chooses 0 or 1
@@ -33,10 +33,10 @@ public class BallBehavior : MonoBehaviour {
 		
 		// All three offsets share one sign and are at most maxAngle in size. For example, maxAngle
 		// 20 and Random.value 0.5 give 10 or -10 degrees.
-		randAngle = maxAngle*randDirection*Random.value;
 		randAngleY = maxAngle*randDirection*Random.value;
+		randAngleX = maxAngle*randDirection*Random.value;
 		randAngleZ = maxAngle*randDirection*Random.value;
-		transform.Rotate(randAngleY+randY,randAngle+randX,randAngleZ+randZ);
+		transform.Rotate(randAngleX+randX,randAngleY+randY,randAngleZ+randZ);
 		// Velocity is set only here; after this the physics engine alone changes it.
 		transform.rigidbody.velocity = transform.TransformDirection(new Vector3(0,0,speed));
 	}
