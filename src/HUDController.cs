@@ -29,9 +29,9 @@ public class HUDController : MonoBehaviour {
 		GUI.DrawTexture(new Rect(100, 25, barSize.x, barSize.y), emptyHealthBar);
 		
 		// The healthbar foreground
-		if(((float)health.health/(float)health.maxHealth) > .5) {
+		if(((float)health.health/health.maxHealth) > .5) {
 			GUI.DrawTexture(new Rect(100, 25, barSize.x * health.health/health.maxHealth, barSize.y), healthBar);
-		} else if(((float)health.health/(float)health.maxHealth) > .2f){
+		} else if(((float)health.health/health.maxHealth) > .2f){
 			GUI.DrawTexture(new Rect(100, 25, barSize.x * health.health/health.maxHealth, barSize.y), midHealthBar);
 		} else {
 			GUI.DrawTexture(new Rect(100, 25, barSize.x * health.health/health.maxHealth, barSize.y), lowHealthBar);
