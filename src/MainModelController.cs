@@ -31,8 +31,8 @@ public class MainModelController : MonoBehaviour {
 		Physics.IgnoreCollision(controller, boxcollider);
 		
 		gameObject.renderer.material.shader = Shader.Find("Transparent/Diffuse");
-		Color originalColor = gameObject.renderer.material.color;
-		Color transparentColor = new Color(gameObject.renderer.material.color.r, gameObject.renderer.material.color.g, gameObject.renderer.material.color.b, 150);	 
+		originalColor = gameObject.renderer.material.color;
+		transparentColor = new Color(gameObject.renderer.material.color.r, gameObject.renderer.material.color.g, gameObject.renderer.material.color.b, 150);	 
 	}
 	
 	// Update is called once per frame
